@@ -1,0 +1,105 @@
+using UnityEngine;
+
+public class checkDistance : MonoBehaviour {
+	public GameObject bar;
+	public GameObject filling;
+	float increse;
+	float increse2;
+	float xDist;
+	float zDist;
+	public GameObject player;
+	public float speed=0.7f;
+	public bool once;
+	float y_euler;
+	public bool hitAllPoints;
+	// Use this for initialization
+	void Start () {
+		once=false;
+		hitAllPoints=false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+			if(hitAllPoints==true){
+				zDist = Vector3.Distance(player.transform.position, gameObject.transform.position);
+				y_euler=player.transform.eulerAngles.y -gameObject.transform.eulerAngles.y;
+
+				// Distance is never negative, so this only requires being within one unit of the
+				// spot.
+				if (zDist >=-1 && zDist <=1) {
+					bar.SetActive(true);
+						if (increse < 0.5f) {
+							// Fills faster only at the start: while increse is under 0.5, each
+							// frame adds twice when aligned.
+							filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, increse += Time.deltaTime*speed, 1f);
+
+						}
+					// Raw difference of two 0–360 yaws; the alignment window is ±4 degrees.
+					if(y_euler>=-4 && y_euler<=4){
+						bar.SetActive(true);
+						// Width is increse/2, so the bar is full at increse 2: at speed 0.7 that
+						// takes about 2.5 s aligned.
+						filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, (increse += Time.deltaTime*speed)/2, 1f);
+					}
+					if(bar.activeSelf==true){
+
+						// Alignment must hold: the unaligned fill alone stops near width 0.5.
+						if(filling.GetComponent<tk2dClippedSprite>().ClipRect.width>=1){
+							openLock();
+							player.GetComponent<CollisionScript>().levelComplete();
+						}
+					}
+				} else {
+					// Leaving the spot discards all progress.
+					bar.SetActive(false);
+					increse = 0;
+					increse2=0;
+				}
+
+
+
+		}
+	}
+
+	public void openLock(){
+
+		// Unlocks the next level only when playing the highest unlocked one; Level stops at 8.
+		if(PlayerPrefs.GetInt("levelConditions")==PlayerPrefs.GetInt("Level")){
+			if(PlayerPrefs.GetInt("Level")==1){
+				print("L1");
+				PlayerPrefs.SetInt("Level",2);
+			} else if(PlayerPrefs.GetInt("Level")==2){
+				print("L2");
+				PlayerPrefs.SetInt("Level",3);
+			} else if(PlayerPrefs.GetInt("Level")==3){
+					print("L3");
+				PlayerPrefs.SetInt("Level",4);
+			} else if(PlayerPrefs.GetInt("Level")==4){
+				print("L4");
+					PlayerPrefs.SetInt("Level",5);
+			} else if(PlayerPrefs.GetInt("Level")==5){
+				print("L5");
+				PlayerPrefs.SetInt("Level",6);
+			} else if(PlayerPrefs.GetInt("Level")==6){
+				print("L6");
+				PlayerPrefs.SetInt("Level",7);
+			} else if(PlayerPrefs.GetInt("Level")==7){
+				print("L7");
+				PlayerPrefs.SetInt("Level",8);
+			}
+
+		}
+
+	}
+	void showChart(){
+
+		// Shows the ad at most once per instance.
+		if(once==false){
+			TsAdsManager.ShowChartboost();
+			once=true;
+		}
+
+	}
+
+}

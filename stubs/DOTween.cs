@@ -1,0 +1,4 @@
+// Stand-in for the DOTween plug-in: the scripts name its namespace in a using and call nothing.
+namespace DG.Tweening
+{
+}

@@ -56,7 +56,7 @@ public class play : MonoBehaviour {
 			levels_hurdles[i].SetActive(false);
 		}
 		
-		for(int i=0;i<5;i++){
+		for(int i=0;i<airCrafts.Length;i++){
 			airCrafts[i].SetActive(false);
 		}
 		//selected level

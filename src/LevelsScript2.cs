@@ -82,6 +82,7 @@ public class LevelsScript2 : MonoBehaviour
             TsAdsManager.ShowAdmobInterstitial();
             PlayerPrefs.SetInt("levelConditions", num);
             loadingMenu.SetActive(true);
+            StartCoroutine(BAR_());
             // Set after the first accepted tap so later taps cannot start a second load.
             btnPress = true;
             Application.LoadLevelAsync("playscreen");

@@ -126,7 +126,7 @@ public class CollisionScript : MonoBehaviour {
                         if (level == 9)
                             Invoke("StartAnim", 2f);
                         else
-                            Invoke("BackToHilux", 1.5f);
+                            Invoke("BackToAmbulance", 1.5f);
                     }
                     else if (playScript.int_count == 1)
                     {

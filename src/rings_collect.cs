@@ -16,6 +16,7 @@ public class rings_collect : MonoBehaviour {
 			if(gameObject.tag=="pointEnd"){
 				GameManager.Instance.rings_collected++;
 				GameObject.Find("timer").GetComponent<play>().parkingPoint.SetActive(true);
+				GameObject.Find("timer").GetComponent<play>().parkingPoint.GetComponent<checkDistance>().hitAllPoints = true;
 				gameObject.SetActive(false);
 			}else	if(gameObject.tag=="point"){
 				GameManager.Instance.rings_collected++;

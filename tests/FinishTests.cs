@@ -9,14 +9,14 @@ public class FinishTests : GameTest
 	public void LevelTenHandsBackToTheCarAfterItsFirstFinishAndCompletesOnTheSecond()
 	{
 		Play(10, 10);
-		Touch("Ambulance", "enter", "Finish");
+		Touch(Find("Ambulance"), "enter", "Finish");
 		Assert.True(Find("Level10").transform.FindChild("point (1)").gameObject.activeSelf);
 		Engine.Run(3);
 		Assert.True(Find("controlles").activeSelf);
 		Assert.False(Find("Ambulance").GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal(1, PlayScript.int_count);
 
-		Touch("Ambulance", "enter", "Finish");
+		Touch(Find("Ambulance"), "enter", "Finish");
 		Engine.Run(3.5f);
 		Assert.Equal(0, Y("level_complete_screen"));
 		Assert.Equal(11, PlayerPrefs.GetInt("Level"));

@@ -29,8 +29,8 @@ public abstract class GameTest
 	protected static void Send(string name, string method, object value = null) =>
 		Engine.Step(during: () => Find(name).SendMessage(method, value));
 
-	protected static void Touch(string name, string how, string tag) =>
-		Engine.Step(during: () => Program.Touch(Find(name), how, tag));
+	protected static void Touch(GameObject target, string how, string tag) =>
+		Engine.Step(during: () => Program.Touch(target, how, tag));
 
 	protected static float Y(string name) => Find(name).transform.position.y;
 

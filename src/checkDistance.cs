@@ -23,7 +23,7 @@ public class checkDistance : MonoBehaviour {
 
 			if(hitAllPoints==true){
 				zDist = Vector3.Distance(player.transform.position, gameObject.transform.position);
-				y_euler=player.transform.eulerAngles.y -gameObject.transform.eulerAngles.y;
+				y_euler=Mathf.DeltaAngle(gameObject.transform.eulerAngles.y, player.transform.eulerAngles.y);
 
 				// Distance is never negative, so this only requires being within one unit of the
 				// spot.
@@ -35,7 +35,7 @@ public class checkDistance : MonoBehaviour {
 							filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, increse += Time.deltaTime*speed, 1f);
 
 						}
-					// Raw difference of two 0–360 yaws; the alignment window is ±4 degrees.
+					// Signed smallest angle from the spot's yaw to the car's; the alignment window is ±4 degrees.
 					if(y_euler>=-4 && y_euler<=4){
 						bar.SetActive(true);
 						// Width is increse/2, so the bar is full at increse 2: at speed 0.7 that

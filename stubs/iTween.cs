@@ -118,7 +118,8 @@ public class iTween : MonoBehaviour
             Value = leg % 2 == 0 ? Lerp(from, to, p - leg) : Lerp(to, from, p - leg);
             return;
         }
-        if (p < 1)
+        // A summed frame time falls a hair short of the duration; that counts as the end.
+        if (p < 0.9999f)
         {
             Value = Lerp(from, to, p);
             return;

@@ -48,4 +48,71 @@ public class LevelSelectionTests : GameTest
 		Engine.Run(0.1f);
 		Assert.Equal("playscreen", Engine.scene);
 	}
+
+	[Fact]
+	public void TilesSlideInHideTheUnlockedMarkersAndLoadAnUnlockedLevel()
+	{
+		Scenes.Register("tiles");
+		PlayerPrefs.SetInt("Level", 2);
+		Engine.Load("levelselection");
+		Engine.Step(KeyCode.Escape);
+		Assert.Equal("menu", Engine.scene);
+		Engine.Load("levelselection");
+		Engine.Run(2);
+		float[,] ends = { { -2.84f, 0.44f }, { -1, 0.445f }, { 1, 0.445f }, { 2.9f, 0.44f }, { -2.84f, -1.16f }, { -1, -1.15f }, { 1, -1.15f }, { 2.9f, -1.16f } };
+		for (int i = 0; i < 8; i++)
+		{
+			Assert.Equal(ends[i, 0], Find("L" + (i + 1)).transform.position.x, 0.001f);
+			Assert.Equal(ends[i, 1], Y("L" + (i + 1)), 0.001f);
+		}
+		Assert.Equal(new[] { false, false, true }, new[] { 1, 2, 3 }.Select(i => Find("l" + i).activeSelf));
+		Send("LevelSelection", "btnLevel", 3);
+		Assert.Equal("levelselection", Engine.scene);
+		Send("LevelSelection", "btnLevel", 2);
+		Assert.Equal(2, PlayerPrefs.GetInt("levelConditions"));
+		Assert.Equal("playscreen", Engine.scene);
+	}
+
+	[Fact]
+	public void ButtonsUnlockLevelOneForANewPlayerAndLoadWithTheBarFollowingProgress()
+	{
+		Scenes.Register("buttons");
+		Engine.Load("levelselection");
+		Engine.Step();
+		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levelConditions"));
+		Assert.Equal(1, Find("Button1").GetComponent<tk2dSprite>().color.r);
+		Assert.Equal(0.5f, Find("Button2").GetComponent<tk2dSprite>().color.r);
+		Send("LevelSelection", "playButton");
+		Send("LevelSelection", "OnButtonClick", 2);
+		Assert.False(Find("Loading").activeSelf);
+		Printed();
+		Send("LevelSelection", "OnButtonClick", 1);
+		Assert.True(Find("Loading").activeSelf);
+		Assert.Contains("AdMob interstitial shown", Printed());
+		Engine.Step();
+		Assert.Equal(0.25f, Clip("Filling").width);
+		Engine.Step();
+		Assert.Equal(0.5f, Clip("Filling").width);
+		Engine.Run(0.1f);
+		Assert.Equal("playscreen", Engine.scene);
+	}
+
+	[Fact]
+	public void ButtonsGoBackToTheMenuOnlyBeforeALoadBegins()
+	{
+		Scenes.Register("buttons");
+		Engine.Load("levelselection");
+		Engine.Step();
+		Send("LevelSelection", "GotoMenu");
+		Assert.Equal("menu", Engine.scene);
+		Engine.Load("levelselection");
+		Engine.Step();
+		Send("LevelSelection", "OnButtonClick", 1);
+		Engine.Step(KeyCode.Escape);
+		Send("LevelSelection", "GotoMenu");
+		Assert.Equal("levelselection", Engine.scene);
+		Engine.Run(0.1f);
+		Assert.Equal("playscreen", Engine.scene);
+	}
 }

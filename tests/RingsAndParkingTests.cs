@@ -3,7 +3,7 @@ using Xunit;
 
 public class RingsAndParkingTests : GameTest
 {
-	static GameObject Ring(int n) => Find("Level11").transform.FindChild("point (" + n + ")").gameObject;
+	static GameObject Ring(int n, int level = 11) => Find("Level" + level).transform.FindChild("point (" + n + ")").gameObject;
 
 	static void Park(float x, float yaw)
 	{
@@ -12,10 +12,10 @@ public class RingsAndParkingTests : GameTest
 		Engine.Step();
 	}
 
-	static void CollectRings()
+	static void CollectRings(int level = 11)
 	{
 		for (int n = 1; n <= 3; n++)
-			Touch(Ring(n), "enter", "Player");
+			Touch(Ring(n, level), "enter", "Player");
 	}
 
 	[Fact]
@@ -67,5 +67,16 @@ public class RingsAndParkingTests : GameTest
 		Park(50, yaw);
 		Engine.Run(4);
 		Assert.Equal(level, PlayerPrefs.GetInt("Level"));
+	}
+
+	[Fact]
+	public void LevelTwelveEndsOnTheGameCompleteScreen()
+	{
+		Play(12, 12);
+		CollectRings(12);
+		Park(50, 0);
+		Engine.Run(4);
+		Assert.Equal(0, Y("game_complete_screen"));
+		Assert.Equal(15, Y("level_complete_screen"));
 	}
 }

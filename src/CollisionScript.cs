@@ -450,6 +450,10 @@ public class CollisionScript : MonoBehaviour {
     }
 
 	public void GameOver(){
+		// Once the game is over (a crash, or the countdown), a later contact is ignored, so the
+		// screen slides in and the ad shows once.
+		if (GameManager.Instance.game_over)
+			return;
          
 		  GameManager.Instance.game_over = true;
 		playScript.car.GetComponent<Rigidbody> ().isKinematic = true;

@@ -11,11 +11,11 @@ public class Left_Right_Script : MonoBehaviour {
     }
 
     void move_right() {
-        iTween.MoveTo( gameObject, iTween.Hash( "z", gameObject.transform.position.z + 22 , "speed" , 2 , "delay" , 2 , "islocal" , true , "easetype" , iTween.EaseType.linear , "oncomplete" , "move_left" , "oncompletetarget" , gameObject ) );
+        iTween.MoveTo( gameObject, iTween.Hash( "z", gameObject.transform.localPosition.z + 22 , "speed" , 2 , "delay" , 2 , "islocal" , true , "easetype" , iTween.EaseType.linear , "oncomplete" , "move_left" , "oncompletetarget" , gameObject ) );
     }
 
     void move_left() {
-        iTween.MoveTo( gameObject, iTween.Hash( "z", gameObject.transform.position.z - 22 , "speed" , 2  , "delay" , 1 , "islocal" , true , "easetype" , iTween.EaseType.linear , "oncomplete" , "move_right" , "oncompletetarget" , gameObject ) );
+        iTween.MoveTo( gameObject, iTween.Hash( "z", gameObject.transform.localPosition.z - 22 , "speed" , 2  , "delay" , 1 , "islocal" , true , "easetype" , iTween.EaseType.linear , "oncomplete" , "move_right" , "oncompletetarget" , gameObject ) );
     }
 
 	void Update () {

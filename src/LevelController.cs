@@ -97,8 +97,8 @@ public class LevelController : MonoBehaviour
     public void playButton()
     {
         // playIt stays -1 until a level button sets it, so this does nothing before a choice is
-        // made.
-        if (playIt >= 1 && playIt <= 10)
+        // made, nor once a load has begun.
+        if (playIt >= 1 && playIt <= 10 && pressing == false)
         {
             PlayerPrefs.SetInt("levelConditions", playIt);
             loadingMenu.SetActive(true);

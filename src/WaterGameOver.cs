@@ -7,7 +7,7 @@ public class WaterGameOver : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Fires every physics step while overlapping water, so GameOver can repeat.
+    /// Fires every physics step while overlapping water; GameOver acts on the first call only.
     /// </summary>
     void OnTriggerStay(Collider o)
     {

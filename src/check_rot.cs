@@ -9,6 +9,6 @@ public class check_rot : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Zeroes pitch and roll every frame to keep the object level.
-		gameObject.transform.localRotation=Quaternion.Euler(0,transform.localRotation.y,0);
+		gameObject.transform.localRotation=Quaternion.Euler(0,transform.localRotation.eulerAngles.y,0);
 	}
 }

@@ -12,6 +12,7 @@ public class SceneryTests : GameTest
 	public void SpinnersTurnAtTheirRatesPatrolsAndBobsTurnBackAndCheckRotKeepsLevel()
 	{
 		Play(1);
+		T("Level1").position = new Vector3(100, 0, 50);
 		float fan = T("FanRotate").eulerAngles.y, other = T("OtherFanRotate").eulerAngles.z, stop = T("RotateStopPoint").eulerAngles.y;
 		Engine.Run(0.25f);
 		Assert.Equal(150, Turned(fan, T("FanRotate").eulerAngles.y), 0.1f);
@@ -19,23 +20,24 @@ public class SceneryTests : GameTest
 		Assert.Equal(17.5f, Turned(stop, T("RotateStopPoint").eulerAngles.y), 0.1f);
 		Assert.Equal(0, T("check_rot").eulerAngles.x);
 		Assert.Equal(0, T("check_rot").eulerAngles.z);
+		Assert.Equal(30, T("check_rot").eulerAngles.y, 0.01f);
 
 		float xLow = 0, zHigh = 0, upLow = 1, upHigh = -1, downLow = 1, downHigh = 0;
 		for (int i = 0; i < 60 * 22; i++)
 		{
 			Engine.Step();
-			xLow = Math.Min(xLow, T("forwardScript").position.x);
-			zHigh = Math.Max(zHigh, T("Left_Right_Script").position.z);
+			xLow = Math.Min(xLow, T("forwardScript").localPosition.x);
+			zHigh = Math.Max(zHigh, T("Left_Right_Script").localPosition.z);
 			upLow = Math.Min(upLow, T("MoveUp").localPosition.y);
 			upHigh = Math.Max(upHigh, T("MoveUp").localPosition.y);
 			downLow = Math.Min(downLow, T("MoveDown").localPosition.y);
 			downHigh = Math.Max(downHigh, T("MoveDown").localPosition.y);
 		}
 		Assert.Equal(-20, xLow, 0.001f);
-		Assert.InRange(T("forwardScript").position.x, -0.5f, 0);
+		Assert.InRange(T("forwardScript").localPosition.x, -0.5f, 0);
 		Assert.Equal(22, zHigh, 0.001f);
 		Engine.Run(4);
-		Assert.InRange(T("Left_Right_Script").position.z, 0, 0.5f);
+		Assert.InRange(T("Left_Right_Script").localPosition.z, 0, 0.5f);
 		Assert.Equal(new[] { -0.16f, 0.25f, 0.5f, 0.96f }, new[] { upLow, upHigh, downLow, downHigh });
 	}
 

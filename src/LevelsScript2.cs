@@ -5,7 +5,7 @@ public class LevelsScript2 : MonoBehaviour
 {
     private static int Level = 1;
     private static int levelConditions = 1;
-    private float x_;
+    private float fill;
     private int rightCounter;
     private bool btnPress;
     private bool btnLCheck;
@@ -82,7 +82,7 @@ public class LevelsScript2 : MonoBehaviour
             TsAdsManager.ShowAdmobInterstitial();
             PlayerPrefs.SetInt("levelConditions", num);
             loadingMenu.SetActive(true);
-            StartCoroutine(BAR_());
+            StartCoroutine(FillBar());
             // Set after the first accepted tap so later taps cannot start a second load.
             btnPress = true;
             Application.LoadLevelAsync("playscreen");
@@ -90,18 +90,18 @@ public class LevelsScript2 : MonoBehaviour
     }
 
     /// <summary>
-    /// 500 steps of 0.002 add 1.0 to x_, which fills the bar from empty over at least 5 seconds
+    /// 500 steps of 0.002 add 1.0 to fill, which fills the bar from empty over at least 5 seconds
     /// (500 × 0.01 s).
     /// </summary>
-    IEnumerator BAR_()
+    IEnumerator FillBar()
     {
         float time = 0.01f;
         float val = 0.002f;
         for (int i = 0; i < 500; i++) 
         {
-            x_ = x_ + val;
+            fill = fill + val;
             yield return new WaitForSeconds (time);
-			GameObject.Find ("Filling").GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, x_, 1);
+			GameObject.Find ("Filling").GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, fill, 1);
 				
 		}
 	}

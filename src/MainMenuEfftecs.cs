@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainMenuEfftecs : MonoBehaviour
 {
     private bool btnPress;
-    private bool krnaHai = true;
+    private bool keepSwinging = true;
 
     private void Start()
     {
@@ -14,8 +14,8 @@ public class MainMenuEfftecs : MonoBehaviour
         {
             TsAdsManager.InitializeAdmobInterstitial();
         }
-        // Starts the logo wobble; it alternates every 0.4 s until FalseIt clears krnaHai when the
-        // logo's 2.1 s drop ends.
+        // Starts the logo wobble; it alternates every 0.4 s until FalseIt clears keepSwinging when
+        // the logo's 2.1 s drop ends.
         Right();
         iTween.MoveTo(GameObject.Find("Play"), iTween.Hash("x", 0f, "time", 2f, "delay", 0.5f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));
         // Its oncomplete stops the wobble, so this tween's 2.1 s duration sets how long the logo
@@ -82,7 +82,7 @@ public class MainMenuEfftecs : MonoBehaviour
     private void Right()
     {
         iTween.RotateTo(GameObject.Find("Logo"), iTween.Hash("z", 15f, "time", 0.4f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear));
-        if (krnaHai)
+        if (keepSwinging)
         {
             // The 0.4 s delay matches the rotate time, so each swing finishes before the next one
             // starts.
@@ -97,7 +97,7 @@ public class MainMenuEfftecs : MonoBehaviour
     private void Left()
     {
         iTween.RotateTo(GameObject.Find("Logo"), iTween.Hash("z", -15f, "time", 0.4f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear));
-        if (krnaHai)
+        if (keepSwinging)
         {
             Invoke("Right", 0.4f);
         }
@@ -108,12 +108,12 @@ public class MainMenuEfftecs : MonoBehaviour
     }
 
     /// <summary>
-    /// Any Right or Left still pending runs once more, sees krnaHai false and straightens the logo,
-    /// not keeping the loop going.
+    /// Any Right or Left still pending runs once more, sees keepSwinging false and straightens the
+    /// logo, not keeping the loop going.
     /// </summary>
     private void FalseIt()
     {
-        krnaHai = false;
+        keepSwinging = false;
         iTween.RotateTo(GameObject.Find("Logo"), iTween.Hash("z", 0f, "time", 0.4f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Straight", "oncompletetarget", this.gameObject));
     }
 

@@ -3,10 +3,10 @@ using UnityEngine;
 public class checkDistance : MonoBehaviour {
 	public GameObject bar;
 	public GameObject filling;
-	float increse;
-	float increse2;
+	float increase;
+	float increase2;
 	float xDist;
-	float zDist;
+	float distance;
 	public GameObject player;
 	public float speed=0.7f;
 	public bool once;
@@ -22,25 +22,25 @@ public class checkDistance : MonoBehaviour {
 	void Update () {
 
 			if(hitAllPoints==true){
-				zDist = Vector3.Distance(player.transform.position, gameObject.transform.position);
+				distance = Vector3.Distance(player.transform.position, gameObject.transform.position);
 				y_euler=Mathf.DeltaAngle(gameObject.transform.eulerAngles.y, player.transform.eulerAngles.y);
 
 				// Distance is never negative, so this only requires being within one unit of the
 				// spot.
-				if (zDist >=-1 && zDist <=1) {
+				if (distance >=-1 && distance <=1) {
 					bar.SetActive(true);
-						if (increse < 0.5f) {
-							// Fills faster only at the start: while increse is under 0.5, each
+						if (increase < 0.5f) {
+							// Fills faster only at the start: while increase is under 0.5, each
 							// frame adds twice when aligned.
-							filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, increse += Time.deltaTime*speed, 1f);
+							filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, increase += Time.deltaTime*speed, 1f);
 
 						}
 					// Signed smallest angle from the spot's yaw to the car's; the alignment window is ±4 degrees.
 					if(y_euler>=-4 && y_euler<=4){
 						bar.SetActive(true);
-						// Width is increse/2, so the bar is full at increse 2: at speed 0.7 that
+						// Width is increase/2, so the bar is full at increase 2: at speed 0.7 that
 						// takes about 2.5 s aligned.
-						filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, (increse += Time.deltaTime*speed)/2, 1f);
+						filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f, 0f, (increase += Time.deltaTime*speed)/2, 1f);
 					}
 					if(bar.activeSelf==true){
 
@@ -53,8 +53,8 @@ public class checkDistance : MonoBehaviour {
 				} else {
 					// Leaving the spot discards all progress.
 					bar.SetActive(false);
-					increse = 0;
-					increse2=0;
+					increase = 0;
+					increase2=0;
 				}
 
 

@@ -60,58 +60,58 @@ public class play : MonoBehaviour {
 			airCrafts[i].SetActive(false);
 		}
 		//selected level
-		int selecetdLevel = PlayerPrefs.GetInt("levelConditions");
-		print ("You are playing level No" +selecetdLevel);
-		levels_hurdles[selecetdLevel-1].SetActive(true);
+		int selectedLevel = PlayerPrefs.GetInt("levelConditions");
+		print ("You are playing level No" +selectedLevel);
+		levels_hurdles[selectedLevel-1].SetActive(true);
 		//start level and activate the controlls
 		start_level();
 		
 		//position of heli in each level
-		if(selecetdLevel==1){
+		if(selectedLevel==1){
 			heliPos.transform.position = new Vector3(2322f,76f,704f);
 			airCrafts[0].SetActive(true);
 			
-		}else if(selecetdLevel==2){
+		}else if(selectedLevel==2){
 			heliPos.transform.position = new Vector3(-270,76f,1320f);
 			airCrafts[1].SetActive(true);
 		}
-		else if(selecetdLevel==3){
+		else if(selectedLevel==3){
 			heliPos.transform.position = new Vector3(1287,73f,706f);
 			airCrafts[2].SetActive(true);
 		}
-		else if(selecetdLevel==4){
+		else if(selectedLevel==4){
 			heliPos.transform.position = new Vector3(646,73f,955);
 			airCrafts[3].SetActive(true);
 		}
-		else if(selecetdLevel==5){
+		else if(selectedLevel==5){
 			heliPos.transform.position = new Vector3(-378f,73f,1002);
 			airCrafts[4].SetActive(true);
 		}
-		else if(selecetdLevel==6){
+		else if(selectedLevel==6){
 			heliPos.transform.position = new Vector3(1278,73f,570f);
 			airCrafts[5].SetActive(true);
 		}
-		else if(selecetdLevel==7){
+		else if(selectedLevel==7){
 			heliPos.transform.position = new Vector3(639,73f,963);
 			airCrafts[0].SetActive(true);
 		}
-		else if(selecetdLevel==8){
+		else if(selectedLevel==8){
 			heliPos.transform.position = new Vector3(-101,73f,671);
 			airCrafts[1].SetActive(true);
 		}
-		else if(selecetdLevel==9){
+		else if(selectedLevel==9){
 			heliPos.transform.position = new Vector3(-96f,73f,81);
 			airCrafts[2].SetActive(true);
 		}
-		else if(selecetdLevel==10){
+		else if(selectedLevel==10){
 			heliPos.transform.position = new Vector3(614f,73f,903);
 			airCrafts[3].SetActive(true);
 		}
-		else if(selecetdLevel==11){
+		else if(selectedLevel==11){
 			heliPos.transform.position = new Vector3(-99f,76f,671);
 			airCrafts[4].SetActive(true);
 		}
-		else if(selecetdLevel==12){
+		else if(selectedLevel==12){
 			heliPos.transform.position = new Vector3(-99f,76f,671);
 			airCrafts[5].SetActive(true);
 		}
@@ -174,9 +174,9 @@ public class play : MonoBehaviour {
 	private void replay_game() {
 		//Here load again level 
 		Time.timeScale = 1;
-		int selecetdLevel = PlayerPrefs.GetInt("levelConditions");
+		int selectedLevel = PlayerPrefs.GetInt("levelConditions");
 		// Writes back the current level unchanged so playscreen loads the same level again.
-		PlayerPrefs.SetInt("levelConditions", selecetdLevel);
+		PlayerPrefs.SetInt("levelConditions", selectedLevel);
 		Application.LoadLevel("playscreen");
 	}
 
@@ -185,7 +185,7 @@ public class play : MonoBehaviour {
 		AudioListener.pause = false;
 		
 		//selected level
-		int selecetdLevel = PlayerPrefs.GetInt("levelConditions");
+		int selectedLevel = PlayerPrefs.GetInt("levelConditions");
 		
 		//show Controlls
 		CollisionScript.collScript.showCanvas();
@@ -198,51 +198,51 @@ public class play : MonoBehaviour {
 		
 		//setting up timers for each level
 
-		if(selecetdLevel==1){
+		if(selectedLevel==1){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 130;
 		}
-		else if(selecetdLevel==2){
+		else if(selectedLevel==2){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 220;
 		}
-		else if(selecetdLevel==3){
+		else if(selectedLevel==3){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 180;
 		}
-		else if(selecetdLevel==4){
+		else if(selectedLevel==4){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 220;
 		}
-		else if(selecetdLevel==5){
+		else if(selectedLevel==5){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 260;
 		}
-		else if(selecetdLevel==6){
+		else if(selectedLevel==6){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 260;
 		}
-		else if(selecetdLevel==7){
+		else if(selectedLevel==7){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 280;
 		}
-		else if(selecetdLevel==8){
+		else if(selectedLevel==8){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 280;
 		}
-		else if(selecetdLevel==9){
+		else if(selectedLevel==9){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 340;
 		}
-		else if(selecetdLevel==10){
+		else if(selectedLevel==10){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 280;
 		}
-		else if(selecetdLevel==11){
+		else if(selectedLevel==11){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 360;
 		}
-		else if(selecetdLevel==12){
+		else if(selectedLevel==12){
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 420;
 		}
 	}
 
 	//NEXT LEVEL
 	void next_level() {
-		int selecetdLevel = PlayerPrefs.GetInt("levelConditions");
-		print ("You was playing level" +selecetdLevel);
+		int selectedLevel = PlayerPrefs.GetInt("levelConditions");
+		print ("You was playing level" +selectedLevel);
 		// The next level number is stored before loading level selection, which reads it from
 		// levelConditions.
-		PlayerPrefs.SetInt("levelConditions", selecetdLevel+1);
+		PlayerPrefs.SetInt("levelConditions", selectedLevel+1);
 		Time.timeScale = 1;
 		Application.LoadLevel("levelselection");
 	}	

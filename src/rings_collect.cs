@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class rings_collect : MonoBehaviour {
 	bool once;
-	GameObject tmpx;
+	GameObject nextRing;
 	// Use this for initialization
 	void Start () {
 	
@@ -25,13 +25,13 @@ public class rings_collect : MonoBehaviour {
 				// The next ring is child "point (count+1)" under "Level<levelConditions>", so
 				// rings must be collected in numbered order.
 				if(GameObject.Find("Level"+PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point ("+(GameManager.Instance.rings_collected+1)+")")){
-					tmpx = GameObject.Find("Level"+PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point ("+(GameManager.Instance.rings_collected+1)+")").gameObject;
+					nextRing = GameObject.Find("Level"+PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point ("+(GameManager.Instance.rings_collected+1)+")").gameObject;
 				}else{
-					tmpx=null;
+					nextRing=null;
 
 				}
-				if(tmpx)
-				tmpx.SetActive(true);
+				if(nextRing)
+				nextRing.SetActive(true);
 				gameObject.SetActive(false);
 
 			}

@@ -139,8 +139,7 @@ public class LevelsScript2 : MonoBehaviour
         {
             rightCounter++;
             Levels[rightCounter].SetActive(true);
-            var previous = rightCounter-1;
-            Levels[previous].SetActive(false);
+            Levels[rightCounter - 1].SetActive(false);
             if(rightCounter == 9)
             {
                 GameObject.Find("Right").GetComponent<tk2dButton>().enabled = false;

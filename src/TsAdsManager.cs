@@ -154,13 +154,9 @@ public class TsAdsManager : MonoBehaviour
     /// </summary>
     public void InitializeUnityAds()
     {
-        string appID = null;
-
-        appID = AndroidUnityIDLoc;
-
         if (UnityEngine.Advertisements.Advertisement.isSupported)
         {
-            UnityEngine.Advertisements.Advertisement.Initialize(appID);
+            UnityEngine.Advertisements.Advertisement.Initialize(AndroidUnityIDLoc);
         }
     }
 
@@ -169,10 +165,6 @@ public class TsAdsManager : MonoBehaviour
     /// </summary>
     public static void ShowUnityAd()
     {
-        string appID = null;
-
-        appID = AndroidUnityIDLoc;
-
         if (UnityEngine.Advertisements.Advertisement.IsReady())
             UnityEngine.Advertisements.Advertisement.Show();
         else

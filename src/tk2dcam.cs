@@ -20,13 +20,11 @@ public class tk2dcam : MonoBehaviour {
 
 	void Update() {
 		//Timer on update
-		bool level_completed = GameManager.Instance.level_completed;
-		bool level_started = playScript.levelStarted;
 		gameover = GameManager.Instance.game_over;
 
 		// Game over fires once, because game_over is set here and checked on later frames. It
 		// never fires before the level starts or after the level is completed.
-		if (count <= 0 && !gameover && !level_completed && level_started) {
+		if (count <= 0 && !gameover && !GameManager.Instance.level_completed && playScript.levelStarted) {
 			GameManager.Instance.game_over = true;
 			CollisionScript.collScript.hideCanvas();
 			playScript.car.GetComponent<Rigidbody>().isKinematic = true;
@@ -84,7 +82,7 @@ public class tk2dcam : MonoBehaviour {
 			playScript.flyingCam.SetActive (false);
 			playScript.flyingUI.SetActive (false);
 			
-			playScript.car.transform.position = new Vector3 (playScript.flyingAmbulance.transform.position.x, playScript.flyingAmbulance.transform.position.y, playScript.flyingAmbulance.transform.position.z);	
+			playScript.car.transform.position = playScript.flyingAmbulance.transform.position;	
 			playScript.car.transform.rotation = Quaternion.Euler(0,playScript.flyingAmbulance.transform.eulerAngles.y,0);
 
 			playScript.m_camera.SetActive (true);
@@ -99,7 +97,7 @@ public class tk2dcam : MonoBehaviour {
 			playScript.flyingCam.SetActive (true);
 			playScript.flyingUI.SetActive (true);
 
-			playScript.flyingAmbulance.transform.position = new Vector3 (playScript.car.transform.position.x, playScript.car.transform.position.y, playScript.car.transform.position.z);	
+			playScript.flyingAmbulance.transform.position = playScript.car.transform.position;	
 			playScript.flyingAmbulance.transform.rotation = Quaternion.Euler(0,playScript.car.transform.eulerAngles.y,0);
 			playScript.m_camera.SetActive (false);
 

@@ -52,7 +52,7 @@ public class play : MonoBehaviour {
 		int_count=0;
 		
 		// All 12 hurdle sets are hidden first so only the selected level's set is left active.
-		for(int i=0;i<12;i++){
+		for(int i=0;i<levels_hurdles.Length;i++){
 			levels_hurdles[i].SetActive(false);
 		}
 		

@@ -3,10 +3,6 @@ using UnityEngine;
 public class RotateStopPoint : MonoBehaviour
 {
 
-    public RotateStopPoint()
-    {
-    }
-
     // Use this for initialization
     private void Start ()
     {

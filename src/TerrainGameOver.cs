@@ -3,10 +3,6 @@ using UnityEngine;
 public class TerrainGameOver : MonoBehaviour
 {
 
-    public TerrainGameOver()
-    {
-    }
-
     // Use this for initialization
     private void Start ()
     {
